@@ -88,18 +88,27 @@ public class Program
     }
 
     /// <summary>
-    /// Run two seconds of frames and print what the scene shows
+    /// Run frames of 0.02 seconds for the given time, and return the textures that the player showed, repeats collapsed
     /// </summary>
-    static void Show(string word, TexAnimHandler player)
+    public static List<string> RunFrames(TexAnimHandler player, float seconds)
     {
         var shown = new List<string>();
-        for (int i = 0; i < 100; i++)
+        for (int frame = 0; frame < Math.Round(seconds / 0.02f); frame++)
         {
             Engine.Frame(0.02f);
             var texture = player.GetComponent<MeshRenderer>().material.mainTexture;
             if (texture != null && texture.name != shown.LastOrDefault())
                 shown.Add(texture.name);
         }
+        return shown;
+    }
+
+    /// <summary>
+    /// Run two seconds of frames and print what the scene shows
+    /// </summary>
+    static void Show(string word, TexAnimHandler player)
+    {
+        var shown = RunFrames(player, 2f);
         var textName = GameObject.Find("TextName").transform;
         var shot = GameObject.Find("Shot(Clone)");
         Console.WriteLine("== " + word);

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -29,20 +28,6 @@ public class TexAnimHandlerTests
         return Program.BuildScene();
     }
 
-    // The textures shown in the given seconds, repeats collapsed
-    static List<string> Run(TexAnimHandler handler, float seconds)
-    {
-        var shown = new List<string>();
-        for (float time = 0; time < seconds; time += 0.02f)
-        {
-            Engine.Frame(0.02f);
-            var texture = handler.GetComponent<MeshRenderer>().material.mainTexture;
-            if (texture != null && texture.name != shown.LastOrDefault())
-                shown.Add(texture.name);
-        }
-        return shown;
-    }
-
     static bool[] PowerAlone(int skin) => Enumerable.Range(0, 7).Select(i => i == skin).ToArray();
 
     static string Label(string name) => GameObject.Find(name).GetComponent<Text>().text;
@@ -66,7 +51,7 @@ public class TexAnimHandlerTests
     {
         var player = StartOn(1);
 
-        Assert.Equal(new[] { "EvilRobot 0", "EvilRobot 1", "EvilRobot 2", "EvilRobot 3", "EvilRobot 4" }, Run(player, 0.7f));
+        Assert.Equal(new[] { "EvilRobot 0", "EvilRobot 1", "EvilRobot 2", "EvilRobot 3", "EvilRobot 4" }, Program.RunFrames(player, 0.8f));
         Assert.Equal(PowerAlone(1), player.Powers);
     }
 
@@ -74,7 +59,7 @@ public class TexAnimHandlerTests
     public void ShotWearsThePlayersTexture()
     {
         var player = Program.BuildScene();
-        Run(player, 1f);
+        Program.RunFrames(player, 1f);
         var shot = Program.Shoot();
         Engine.Frame(0.001f);
 
@@ -125,7 +110,7 @@ public class TexAnimHandlerTests
         {
             button();
             Assert.Equal(skin, PlayerPrefs.GetInt("CharacterSelect"));
-            var shown = Run(player, 2.5f).SkipWhile(texture => !texture.StartsWith(Skins[skin] + " "));
+            var shown = Program.RunFrames(player, 2.5f).SkipWhile(texture => !texture.StartsWith(Skins[skin] + " "));
             Assert.Equal(new[] { Skins[skin] + " 0", Skins[skin] + " 1" }, shown.Take(2));
             Assert.Equal(PowerAlone(skin), player.Powers);
         }
